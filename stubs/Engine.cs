@@ -32,12 +32,12 @@ namespace UnityEngine
         {
             Input.held = new HashSet<KeyCode>(keys);
             var live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-            foreach (var script in live.Where(s => !s.awoken).ToList())
+            foreach (var script in live.Where(s => !s.awoken))
             {
                 script.awoken = true;
                 call(script, "Awake");
             }
-            foreach (var script in live.Where(s => !s.started).ToList())
+            foreach (var script in live.Where(s => !s.started))
             {
                 script.started = true;
                 call(script, "Start");

@@ -94,8 +94,7 @@ public class JobTests
     [Fact]
     public void heat_starts_at_0_3_drains_a_tenth_a_second_and_shows_on_the_slider()
     {
-        Program.start(1);
-        run("frame");
+        level();
         Assert.Equal(0.3f, get<Slider>("heatbar").value, 4);
         run("frame 50");
         Assert.Equal(0.198f, player.heat, 4);
