@@ -22,6 +22,7 @@ public class icicleDeact : MonoBehaviour
         if(other.gameObject.transform.name=="player")
         {
             _disabler();
+            step=0;
             other.gameObject.GetComponent<playervariables>()._die=true;
         }
         if (other.gameObject.transform.tag=="ground")
