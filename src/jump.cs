@@ -4,7 +4,7 @@ public class jump : MonoBehaviour
 {
     public float jumpforce=30;
     private Rigidbody2D rb;
-    float lastspeed;
+    float lastheight;
     public Vector2 size=new Vector2(0.5f,0.5f);
     bool JumpIsTrue;
     bool FallIsTrue;
@@ -55,15 +55,14 @@ public class jump : MonoBehaviour
             JumpIsTrue = true;
         }
         
-        // lastspeed holds last frame's y position, so this means still rising; releasing Space
-        // then cuts the jump short.
-        if(Input.GetKeyUp(KeyCode.Space) && !grounded &&lastspeed<rb.transform.position.y)
+        // Releasing Space while still rising since last frame cuts the jump short.
+        if(Input.GetKeyUp(KeyCode.Space) && !grounded &&lastheight<rb.transform.position.y)
         {
             FallIsTrue = true;
             
         }
         
-        lastspeed = rb.transform.position.y;
+        lastheight = rb.transform.position.y;
     }
     void FixedUpdate()
     {
